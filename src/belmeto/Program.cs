@@ -1,0 +1,202 @@
+using System;
+using System.Windows.Forms;
+
+using System.Threading;
+using System.Reflection;
+using System.Runtime.InteropServices;
+
+namespace belmeto
+{
+    /// <summary>
+    /// 应用程序的主入口点。
+    /// </summary>
+    static class Program
+	{
+        private static Mutex _mutex;
+
+        private static FrmMain ApplictionForm;
+
+        [STAThread]
+        static void Main()
+		{
+            //处理未捕获的异常 异常捕获
+            Application.ThreadException += new ThreadExceptionEventHandler(Application_ThreadException);
+            //处理非UI线程异常
+            AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(CurrentDomain_UnhandledException);
+
+            // Must run before any window is created, including the startup dialog.
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+
+            StartUp();
+        }
+
+        /// <summary>
+        /// 窗体程序未捕获异常处理
+        /// </summary>
+        private static void Application_ThreadException(object sender, ThreadExceptionEventArgs e)
+        {
+            //获取异常信息
+            Exception error = e.Exception;
+            // Handling this event keeps the UI thread running after the exception is logged.
+            Logger.Instance.WriteException(error, null);
+        }
+
+        private static void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
+        {
+            //获取异常信息
+            Exception error = e.ExceptionObject as Exception;
+            Logger.Instance.WriteException(error, null);
+        } 
+
+		#region "StartUp"
+
+		private static void StartUp()
+		{
+            bool isRelease;
+            string guid = ((GuidAttribute)Attribute.GetCustomAttribute(Assembly.GetExecutingAssembly(), typeof(GuidAttribute))).Value;
+            // The mutex is named by the assembly's GUID attribute, so every copy of this build
+            // shares it. isRelease is true only for the process that created it and now owns it.
+            _mutex = new Mutex(true, guid, out isRelease);
+
+            if (!isRelease)
+            {
+                MessageBox.Show("程序已经运行，不能再次打开！",
+                                "Writer",
+                                MessageBoxButtons.OK,
+                                MessageBoxIcon.Information);     
+                return ;
+            }
+
+            try
+            {
+                Global.ReadSystemInfoFile();
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("软件内部错误！",
+                                "Writer",
+                                MessageBoxButtons.OK,
+                                MessageBoxIcon.Error);
+                return;
+            }
+
+            // This relative path resolves against the current working directory.
+            XMLDataProcessor.Instance.ReadXml(".\\data\\config.xml");
+
+            Global.GetDatabaseVersion();
+            StartUpBuffer BufferForm = new StartUpBuffer();
+            if (BufferForm.ShowDialog() == DialogResult.OK)
+            {
+                Global.GetMcuNameList();
+                ApplictionForm = new FrmMain();               
+                Application.Run(ApplictionForm);    
+            }
+            // Reached whether the startup dialog returns OK or is closed, so the owning copy
+            // always releases the mutex on this path.
+            _mutex.ReleaseMutex();
+		}
+		#endregion
+	} 
+    public class StartUpBuffer : Form
+    {
+        private System.ComponentModel.IContainer components;
+
+        private Label label1;
+        private ComboBox cmbMcuType;
+        private Button btnStartup;
+        public StartUpBuffer()
+        {
+            this.InitializeComponent();
+            this.StartPosition = FormStartPosition.CenterScreen;
+
+            this.Text = string.Format("{0} Startup", Global.SoftwareName); 
+            this.AcceptButton = btnStartup;
+            cmbMcuType.Items.Add(Global.WriterTypes[0]);
+
+            // The handler is already attached, so selecting index 0 here also sets
+            // Global.TarWriterType.
+            cmbMcuType.SelectedIndex = 0;
+        }
+
+        private void cmbMcuType_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            // Casts the list position to WriterType, so the combo items must stay in the same
+            // order as the enum values.
+            Global.TarWriterType = (WriterType)cmbMcuType.SelectedIndex;
+        }
+
+        private void btnStartup_Click(object sender, EventArgs e)
+        {
+            this.DialogResult = DialogResult.OK;
+            this.Dispose();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(StartUpBuffer));
+            this.label1 = new System.Windows.Forms.Label();
+            this.cmbMcuType = new System.Windows.Forms.ComboBox();
+            this.btnStartup = new System.Windows.Forms.Button();
+            this.SuspendLayout();
+            // 
+            // label1
+            // 
+            this.label1.AutoSize = true;
+            this.label1.Location = new System.Drawing.Point(17, 19);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(113, 12);
+            this.label1.TabIndex = 1;
+            this.label1.Text = "选择的烧写器种类：";
+            // 
+            // cmbMcuType
+            // 
+            this.cmbMcuType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbMcuType.FormattingEnabled = true;
+            this.cmbMcuType.Location = new System.Drawing.Point(19, 45);
+            this.cmbMcuType.Name = "cmbMcuType";
+            this.cmbMcuType.Size = new System.Drawing.Size(230, 20);
+            this.cmbMcuType.TabIndex = 2;
+            this.cmbMcuType.SelectedIndexChanged += new System.EventHandler(this.cmbMcuType_SelectedIndexChanged);
+            // 
+            // btnStartup
+            // 
+            this.btnStartup.Font = new System.Drawing.Font("宋体", 9F);
+            this.btnStartup.Location = new System.Drawing.Point(174, 86);
+            this.btnStartup.Name = "btnStartup";
+            this.btnStartup.Size = new System.Drawing.Size(75, 31);
+            this.btnStartup.TabIndex = 3;
+            this.btnStartup.Text = "启动";
+            this.btnStartup.UseVisualStyleBackColor = true;
+            this.btnStartup.Click += new System.EventHandler(this.btnStartup_Click);
+            // 
+            // StartUpBuffer
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(271, 154);
+            this.Controls.Add(this.btnStartup);
+            this.Controls.Add(this.cmbMcuType);
+            this.Controls.Add(this.label1);
+            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "StartUpBuffer";
+            this.ShowIcon = false;
+            this.Text = "TALDAREN Writer Startup";
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+    }
+
+}

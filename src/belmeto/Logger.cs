@@ -12,13 +12,14 @@ namespace belmeto
 
         public void WriteException(Exception error, string message)
         {
+            DateTime now = DateTime.Now;
             Directory.CreateDirectory(".\\log");
-            string text = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + Environment.NewLine;
+            string text = now.ToString("yyyy-MM-dd HH:mm:ss") + Environment.NewLine;
             if (!string.IsNullOrEmpty(message))
             {
                 text += message + Environment.NewLine;
             }
-            File.AppendAllText(".\\log\\" + DateTime.Now.ToString("yyyyMMdd") + ".log", text + error + Environment.NewLine);
+            File.AppendAllText(".\\log\\" + now.ToString("yyyyMMdd") + ".log", text + error + Environment.NewLine);
         }
     }
 }

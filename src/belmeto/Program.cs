@@ -14,7 +14,7 @@ namespace belmeto
 	{
         private static Mutex _mutex;
 
-        private static FrmMain ApplictionForm;
+        private static FrmMain ApplicationForm;
 
         [STAThread]
         static void Main()
@@ -89,8 +89,8 @@ namespace belmeto
             if (BufferForm.ShowDialog() == DialogResult.OK)
             {
                 Global.GetMcuNameList();
-                ApplictionForm = new FrmMain();               
-                Application.Run(ApplictionForm);    
+                ApplicationForm = new FrmMain();               
+                Application.Run(ApplicationForm);    
             }
             // Reached whether the startup dialog returns OK or is closed, so the owning copy
             // always releases the mutex on this path.

@@ -53,13 +53,13 @@ namespace belmeto
 
 		private static void StartUp()
 		{
-            bool isRelease;
+            bool createdNew;
             string guid = ((GuidAttribute)Attribute.GetCustomAttribute(Assembly.GetExecutingAssembly(), typeof(GuidAttribute))).Value;
             // The mutex is named by the assembly's GUID attribute, so every copy of this build
-            // shares it. isRelease is true only for the process that created it and now owns it.
-            _mutex = new Mutex(true, guid, out isRelease);
+            // shares it. createdNew is true only for the process that created it and now owns it.
+            _mutex = new Mutex(true, guid, out createdNew);
 
-            if (!isRelease)
+            if (!createdNew)
             {
                 MessageBox.Show("程序已经运行，不能再次打开！",
                                 "Writer",

@@ -103,7 +103,7 @@ namespace belmeto
         private System.ComponentModel.IContainer components;
 
         private Label label1;
-        private ComboBox cmbMcuType;
+        private ComboBox cmbWriterType;
         private Button btnStartup;
         public StartUpBuffer()
         {
@@ -112,18 +112,18 @@ namespace belmeto
 
             this.Text = string.Format("{0} Startup", Global.SoftwareName); 
             this.AcceptButton = btnStartup;
-            cmbMcuType.Items.Add(Global.WriterTypes[0]);
+            cmbWriterType.Items.Add(Global.WriterTypes[0]);
 
             // The handler is already attached, so selecting index 0 here also sets
             // Global.TarWriterType.
-            cmbMcuType.SelectedIndex = 0;
+            cmbWriterType.SelectedIndex = 0;
         }
 
-        private void cmbMcuType_SelectedIndexChanged(object sender, EventArgs e)
+        private void cmbWriterType_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Casts the list position to WriterType, so the combo items must stay in the same
             // order as the enum values.
-            Global.TarWriterType = (WriterType)cmbMcuType.SelectedIndex;
+            Global.TarWriterType = (WriterType)cmbWriterType.SelectedIndex;
         }
 
         private void btnStartup_Click(object sender, EventArgs e)
@@ -145,7 +145,7 @@ namespace belmeto
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(StartUpBuffer));
             this.label1 = new System.Windows.Forms.Label();
-            this.cmbMcuType = new System.Windows.Forms.ComboBox();
+            this.cmbWriterType = new System.Windows.Forms.ComboBox();
             this.btnStartup = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
@@ -158,15 +158,15 @@ namespace belmeto
             this.label1.TabIndex = 1;
             this.label1.Text = "选择的烧写器种类：";
             // 
-            // cmbMcuType
+            // cmbWriterType
             // 
-            this.cmbMcuType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cmbMcuType.FormattingEnabled = true;
-            this.cmbMcuType.Location = new System.Drawing.Point(19, 45);
-            this.cmbMcuType.Name = "cmbMcuType";
-            this.cmbMcuType.Size = new System.Drawing.Size(230, 20);
-            this.cmbMcuType.TabIndex = 2;
-            this.cmbMcuType.SelectedIndexChanged += new System.EventHandler(this.cmbMcuType_SelectedIndexChanged);
+            this.cmbWriterType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbWriterType.FormattingEnabled = true;
+            this.cmbWriterType.Location = new System.Drawing.Point(19, 45);
+            this.cmbWriterType.Name = "cmbWriterType";
+            this.cmbWriterType.Size = new System.Drawing.Size(230, 20);
+            this.cmbWriterType.TabIndex = 2;
+            this.cmbWriterType.SelectedIndexChanged += new System.EventHandler(this.cmbWriterType_SelectedIndexChanged);
             // 
             // btnStartup
             // 
@@ -185,7 +185,7 @@ namespace belmeto
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(271, 154);
             this.Controls.Add(this.btnStartup);
-            this.Controls.Add(this.cmbMcuType);
+            this.Controls.Add(this.cmbWriterType);
             this.Controls.Add(this.label1);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MaximizeBox = false;

@@ -8,7 +8,7 @@ namespace EncryptionTool
     {
         private static readonly byte EncryptValue = 0x11;
         private static readonly string ENCODE_HEADER = "cmsencodebyxxx";
-        private static readonly int ENCODE_HEADER_LEN = 14;
+        private static readonly int ENCODE_HEADER_LEN = ENCODE_HEADER.Length;
         public static void Encrypt(string content, string destFile)
         {
             if (string.IsNullOrEmpty(content))

@@ -36,17 +36,13 @@ namespace belmeto
         /// </summary>
         private static void Application_ThreadException(object sender, ThreadExceptionEventArgs e)
         {
-            //获取异常信息
-            Exception error = e.Exception;
             // Handling this event keeps the UI thread running after the exception is logged.
-            Logger.Instance.WriteException(error, null);
+            Logger.Instance.WriteException(e.Exception, null);
         }
 
         private static void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
-            //获取异常信息
-            Exception error = e.ExceptionObject as Exception;
-            Logger.Instance.WriteException(error, null);
+            Logger.Instance.WriteException(e.ExceptionObject as Exception, null);
         } 
 
 		#region "StartUp"
